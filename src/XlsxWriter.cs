@@ -63,7 +63,7 @@ namespace BudgetEng.XlsxExport
         private Row buildFooterRow()
         {
             // The footer sits right after the last data row only when the highest r passed to
-            // buildDataRow equals matrixRows.
+            // buildDataRow equals matrixRows - 1.
             uint footerRow = 3u + matrixRows;
             return new Row(
                 new Cell() { CellReference = string.Format("A{0}", footerRow), StyleIndex = 9 },
