@@ -17,16 +17,13 @@ namespace BudgetEng.XlsxExport
         /// </summary>
         private Row buildDataRow(int r, decimal[,] data)
         {
-            string rowNo;
-            string no;
-
             // Worksheet rows are 1-based and data starts two rows down, so r = 1 lands on sheet
             // row 4; r is also the first index into data.
             uint rowNoUInt = (uint)(r + 3);
-            rowNo = rowNoUInt.ToString();
+            string rowNo = rowNoUInt.ToString();
             // The label is a shared-string index equal to r + 1, so row r = 1 points at entry 2;
             // shared-string entries before that index are not used by data rows.
-            no = (2 + r - 1).ToString();
+            string labelIndex = (r + 1).ToString();
             // Invariant culture keeps the decimal point as '.', as the XML cell value requires,
             // whatever the user's locale.
             Func<int, CellValue> v = (c => {
@@ -36,7 +33,7 @@ namespace BudgetEng.XlsxExport
             // Cells must stay in column order A to O so that each reference matches its position;
             // Spans "1:15" covers exactly those fifteen columns.
             return new Row(
-                new Cell(new CellValue(no)) { CellReference = "A" + rowNo, DataType = CellValues.SharedString, StyleIndex = 8},
+                new Cell(new CellValue(labelIndex)) { CellReference = "A" + rowNo, DataType = CellValues.SharedString, StyleIndex = 8},
                 new Cell(new CellFormula("SUM(C" + rowNo + ":N" + rowNo + ")"), v(0)) { CellReference = "B" + rowNo, StyleIndex = 3 },
                 new Cell(v(1)) { CellReference = "C" + rowNo, StyleIndex = 6 },
                 new Cell(v(2)) { CellReference = "D" + rowNo, StyleIndex = 6 },
